@@ -115,7 +115,7 @@ public static class Example
 	static void menu ()
 	{
 		var screen = make ("Level_Screen").AddComponent<Level_Screen> ();
-		screen._levels = Enumerable.Range (1, 7).Select (i => make ("Level" + i)).ToArray ();
+		screen._levels = Enumerable.Range (1, 7).Select (i => make ("Level" + i, active: false)).ToArray ();
 		screen.locked_level = Enumerable.Range (1, 6).Select (i => make ("Lock" + i)).ToArray ();
 		screen.loadingPanel = make ("loadingPanel", active: false);
 		screen.more_levels_text = make ("more_levels_text", active: false);

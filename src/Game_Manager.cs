@@ -480,10 +480,11 @@ public class Game_Manager : MonoBehaviour {
 	public GameObject watchVideo_Button,respawn_Button;
 	
 	public void Respawn_dialogue(bool status) {
-		// Stops every coroutine on this object, including a running isRespawnDelay, so isRespawn
-		// can stay false.
+		// Stops every coroutine on this object; the revive branch starts isRespawnDelay again so
+		// isRespawn does not stay false.
 		StopAllCoroutines ();
 		if (status) {
+			StartCoroutine ("isRespawnDelay");
 			current_Status = GameStatus.Game_Revive;
 			gamePlayDialogue.SetActive (false);
 		} else {
@@ -515,6 +516,7 @@ public class Game_Manager : MonoBehaviour {
 
 		gamePlayDialogue.SetActive (true);
 		reset_time ();
+		current_Status = GameStatus.Game_Play;
 	}
 
 	public void Revive_chance ()
@@ -526,6 +528,7 @@ public class Game_Manager : MonoBehaviour {
 		respawnDialogue.SetActive (false);
 		gamePlayDialogue.SetActive (true);
 		reset_time ();
+		current_Status = GameStatus.Game_Play;
 	}
 	
 	public Image control_switch_Button;

@@ -38,9 +38,13 @@ public class Level_Screen : MonoBehaviour {
 	void level_selected ()
 	{
 		if (Game_Manager.isLoadingADShow) {
-			// Throws if next_level names no active object, and next_level is empty right after
-			// Start.
-			GameObject.Find (Game_Manager.next_level).SetActive (true);
+			// Looked up in _levels, as GameObject.Find skips inactive objects; an empty next_level
+			// matches none.
+			foreach (GameObject level in _levels) {
+				if (level.name == Game_Manager.next_level) {
+					level.SetActive (true);
+				}
+			}
 		}
 	}
 	public GameObject loadingPanel;

@@ -150,17 +150,19 @@ public class Revive
 	public void respawn_and_revive_put_the_car_back_and_reset_the_timer ()
 	{
 		string o = Game.play ("load Level1; wait 5; click Game_Manager Respawn_dialogue true; click Game_Manager respawn_vehicle; wait 0.02; show;"
-			+ "wait 3; click Game_Manager Respawn_dialogue true; click Game_Manager Revive_chance; wait 0.02; show");
-		Game.in_order (o, "gameplay_dialogue on", "respawn_dialogue off", "Car1 on (0.00, 1.00, 0.00)", "text \"1:0\"",
-			"gameplay_dialogue on", "respawn_dialogue off", "Car1 on (0.00, 1.00, 0.00)", "text \"1:0\"");
+			+ "key Escape; get Game_Manager current_Status; key Escape;"
+			+ "wait 3; click Game_Manager Respawn_dialogue true; click Game_Manager Revive_chance; wait 0.02; show; key Escape; get Game_Manager current_Status");
+		Game.in_order (o, "gameplay_dialogue on", "respawn_dialogue off", "Car1 on (0.00, 1.00, 0.00)", "text \"1:0\"", "current_Status Game_Pause",
+			"gameplay_dialogue on", "respawn_dialogue off", "Car1 on (0.00, 1.00, 0.00)", "text \"1:0\"", "current_Status Game_Pause");
 	}
 
 	[Fact]
 	public void a_respawn_tap_before_the_delay_ends_is_ignored ()
 	{
 		string o = Game.play ("load Level1; wait 3; click Game_Manager respawn_vehicle; wait 0.5; click Game_Manager respawn_vehicle; wait 0.02; show;"
-			+ "wait 0.6; click Game_Manager respawn_vehicle; wait 0.02; show");
-		Game.in_order (o, "Car1 on (0.00, -", "Car1 on (0.00, 1.00, 0.00)");
+			+ "wait 0.6; click Game_Manager respawn_vehicle; wait 0.02; show;"
+			+ "wait 0.5; click Game_Manager Respawn_dialogue true; wait 1.5; click Game_Manager respawn_vehicle; wait 0.02; show");
+		Game.in_order (o, "Car1 on (0.00, -", "Car1 on (0.00, 1.00, 0.00)", "Car1 on (0.00, 1.00, 0.00)");
 	}
 
 	[Fact]
@@ -200,7 +202,8 @@ public class Menu
 	[Fact]
 	public void after_a_completed_level_next_finds_the_next_level ()
 	{
-		Game.in_order (Game.play ("load Level1; wait 3; touch finish_line; wait 1; click Game_Manager onNextClick; wait 0.2"), "scene: menu");
+		Game.in_order (Game.play ("load Level1; wait 3; touch finish_line; wait 1; click Game_Manager onNextClick; wait 0.2; show"), "scene: menu",
+			"Level1 off", "Level2 on");
 	}
 
 	[Fact]
