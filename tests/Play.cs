@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// One test a job of the game, played through the example's scenes, then the rules that they rest on.
+// The game played through the example's scenes: levels, the revive and the menu, with their rules.
 public class Level
 {
 	[Fact]
